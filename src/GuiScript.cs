@@ -272,7 +272,7 @@ public class GuiScript : MonoBehaviour {
 		if(instructionsScript.userInput == 0) {
 			GUI.Label(new Rect(LEDoutgoingLeft+(int)(Screen.width/17f), (int)(Screen.height/1.45f), (int)(Screen.width/4.65f), (int)(Screen.height/3.49f)), toRoverPostit);
 		} else {
-			GUI.Label(new Rect(LEDoutgoingLeft+(int)(Screen.width/17f), (int)(Screen.height/1.45f), (int)(Screen.width/4.65f), (int)(Screen.height/3.49f)), toRoverPostit);
+			GUI.Label(new Rect(LEDoutgoingLeft+(int)(Screen.width/17f), (int)(Screen.height/1.45f), (int)(Screen.width/4.65f), (int)(Screen.height/3.49f)), toRoverPostitNoXbox);
 		}
 		
 		GUI.Label(new Rect(LEDincomingLeft, LEDincomingTop-(int)(Screen.height/25.6f), 200, 25), "INCOMING PAGES");
