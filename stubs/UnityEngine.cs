@@ -273,7 +273,7 @@ namespace UnityEngine {
 	public class Camera : Behaviour { }
 
 	public class Light : Behaviour {
-		public Color color = new Color(1, 1, 1, 1);
+		public Color color;
 		public float intensity = 1;
 	}
 
