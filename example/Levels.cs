@@ -35,6 +35,13 @@ public static class Levels {
 		obj.transform.localScale = new Vector3(width, 1, depth);
 	}
 
+	static GameObject Trigger(string name, GameObject parent, float x, float z, float width, float depth, params AudioClip[] clips) {
+		GameObject obj = Make(name, parent, x, z);
+		Box(obj, true, width, depth);
+		foreach (AudioClip clip in clips) Source(obj, clip);
+		return obj;
+	}
+
 	static void Title() {
 		Make("ConsoleCamera");
 		InstructionsView();
@@ -140,10 +147,7 @@ public static class Levels {
 		Make("Sphere", marker).AddComponent<Renderer>();
 		Make("Arrow", marker).AddComponent<Renderer>();
 
-		GameObject exit = Make("Exit", null, exitX, exitZ);
-		Box(exit, true, 2, 2);
-		Source(exit, Clip("stairs", 3));
-		exit.AddComponent<Exit>();
+		Trigger("Exit", null, exitX, exitZ, 2, 2, Clip("stairs", 3)).AddComponent<Exit>();
 	}
 
 	// Start (2.5, 7). The intro wall stands ahead at z 16.5; the scene 3 strip is reached by turning
@@ -151,8 +155,7 @@ public static class Levels {
 	// the exit beyond it, further along -x.
 	static void Intro1() {
 		Building(2.5f, 7, 1, 10);
-		GameObject events = Make("Intro1 Events", null, 2.8f, 15);
-		Box(events, true, 5.1f, 5.1f);
+		GameObject events = Trigger("Intro1 Events", null, 2.8f, 15, 5.1f, 5.1f);
 		Source(events, null);
 		Intro1_Events intro = events.AddComponent<Intro1_Events>();
 		intro.eventAudio1 = Clip("scene 1", 55);
@@ -163,9 +166,7 @@ public static class Levels {
 		intro.eventAudio5v2 = Clip("scene 5 end", 5);
 
 		GameObject pieces = Make("Map Pieces"), walls = Make("Walls", pieces);
-		GameObject bumper = Make("Wall-Introbump", walls, 2.5f, 16);
-		Box(bumper, true, 5, 1);
-		bumper.AddComponent<BumpObject>();
+		Trigger("Wall-Introbump", walls, 2.5f, 16, 5, 1).AddComponent<BumpObject>();
 		Box(Make("Wall-Intro", walls, 2.5f, 17), false, 5, 1);
 		Make("Door-Double-Closed-Pass1", Make("Doors", pieces), 20, 2.5f).AddComponent<Renderer>();
 		Make("Ceiling-door-open", Make("Roof-MapBase", pieces), 20, 2.5f).AddComponent<Renderer>();
@@ -176,26 +177,14 @@ public static class Levels {
 	static void B1() {
 		Building(7.5f, 0.5f, 1, 0.5f);
 		Make("B1 Events").AddComponent<B1_Events>();
-		GameObject cat = Make("Cat", null, 10, 0.5f);
-		Box(cat, true, 1, 1);
-		Source(cat, Clip("meow", 1));
+		GameObject cat = Trigger("Cat", null, 10, 0.5f, 1, 1, Clip("meow", 1));
 		cat.AddComponent<BumpObject>();
 		cat.AddComponent<CubeFaceCat>();
 		Box(Make("Cat Wall", null, 11, 0.5f), false, 1, 1);
 
-		GameObject danger = Make("Zone-Danger", null, 7.5f, 5.5f);
-		Box(danger, true, 3, 1);
-		Source(danger, Clip("creak", 1));
-		danger.AddComponent<ZoneDanger>();
-		GameObject warning = Make("Zone-Warning", null, 7.5f, 3);
-		Box(warning, true, 3, 2);
-		Source(warning, Clip("loud creak", 1));
-		Source(warning, Clip("breathing", 4));
-		warning.AddComponent<ZoneWarning>();
-		GameObject death = Make("Zone-Death", null, 7.5f, 8);
-		Box(death, true, 3, 2);
-		Source(death, Clip("floor breaking", 2));
-		death.AddComponent<ZoneDeath>();
+		Trigger("Zone-Danger", null, 7.5f, 5.5f, 3, 1, Clip("creak", 1)).AddComponent<ZoneDanger>();
+		Trigger("Zone-Warning", null, 7.5f, 3, 3, 2, Clip("loud creak", 1), Clip("breathing", 4)).AddComponent<ZoneWarning>();
+		Trigger("Zone-Death", null, 7.5f, 8, 3, 2, Clip("floor breaking", 2)).AddComponent<ZoneDeath>();
 	}
 
 	static void Prototypes() {
