@@ -1,7 +1,7 @@
 /*
  * Stand-in for the gamepad library (namespace XInputDotNetPure). No device is read: the host sets
  * one virtual pad, Pad, which only PlayerIndex.One can be connected to, and the motors that
- * SetVibration asks for are kept and printed.
+ * SetVibration asks for are kept and printed while that pad is connected.
  */
 using UnityEngine;
 
@@ -42,6 +42,7 @@ namespace XInputDotNetPure {
 		}
 
 		public static void SetVibration(PlayerIndex playerIndex, float leftMotor, float rightMotor) {
+			if (!GetState(playerIndex).IsConnected) return;
 			if (leftMotor == LeftMotor && rightMotor == RightMotor) return;
 			LeftMotor = leftMotor;
 			RightMotor = rightMotor;
