@@ -118,6 +118,11 @@ public static class Program {
 			Console.WriteLine("  audio " + Name(source.clip) + ", playing " + source.isPlaying + ", time " + source.time.ToString("F2")
 				+ ", mute " + source.mute + ", volume " + source.volume);
 		}
+		foreach (Light light in obj.GetComponents<Light>()) {
+			Console.WriteLine("  light colour (" + light.color.r + ", " + light.color.g + ", " + light.color.b + "), intensity " + light.intensity);
+		}
+		foreach (Camera camera in obj.GetComponents<Camera>()) Console.WriteLine("  camera " + (camera.enabled ? "on" : "off"));
+		foreach (GUIText text in obj.GetComponents<GUIText>()) Console.WriteLine("  text " + text.text);
 		foreach (MonoBehaviour script in obj.GetComponents<MonoBehaviour>()) {
 			FieldInfo[] fields = script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly);
 			Console.WriteLine("  " + script.GetType().Name + ": " + string.Join(", ", fields.Select(f => f.Name + " " + Value(f.GetValue(script)))));
