@@ -64,8 +64,8 @@ public static class Levels {
 		GameObject view = Make("ConsoleInstructionsView");
 		InstructionsViewer viewer = view.AddComponent<InstructionsViewer>();
 		Source(view, null);
-		view.AddComponent<Renderer>();
 		viewer.InstructionsPages = new Texture2D[] { Texture("instructions page 1"), Texture("instructions page 2"), Texture("instructions page 3") };
+		view.AddComponent<Renderer>().material.mainTexture = viewer.InstructionsPages[0];
 		viewer.instructionAudio1 = Clip("instructions 1", 8);
 		viewer.instructionAudio2 = Clip("instructions 2", 8);
 		viewer.instructionAudio3 = Clip("instructions 3", 22);
@@ -153,8 +153,8 @@ public static class Levels {
 	// Start (2.5, 7). The intro wall stands ahead at z 16.5; the scene 3 strip is reached by turning
 	// back to z 2.5 and heading +x to x 23; the scene 4 spot lies at (7.5, 10) on the way back, and
 	// the exit beyond it, further along -x.
+	// The events are built first, so that their script updates before the console's.
 	static void Intro1() {
-		Building(2.5f, 7, 1, 10);
 		GameObject events = Trigger("Intro1 Events", null, 2.8f, 15, 5.1f, 5.1f);
 		Source(events, null);
 		Intro1_Events intro = events.AddComponent<Intro1_Events>();
@@ -164,6 +164,7 @@ public static class Levels {
 		intro.eventAudio4 = Clip("scene 4", 5);
 		intro.eventAudio5 = Clip("scene 5", 10);
 		intro.eventAudio5v2 = Clip("scene 5 end", 5);
+		Building(2.5f, 7, 1, 10);
 
 		GameObject pieces = Make("Map Pieces"), walls = Make("Walls", pieces);
 		Trigger("Wall-Introbump", walls, 2.5f, 16, 5, 1).AddComponent<BumpObject>();

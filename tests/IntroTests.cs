@@ -20,7 +20,14 @@ public class IntroTests {
 		Assert.True(Player.Get<Rover>("KopyKat_v5").havePager);
 		Assert.Null(GameObject.Find("Map Pieces/Doors/Door-Double-Closed-Pass1"));
 		Assert.True(GameObject.Find("Map Pieces/Roof-MapBase/Ceiling-door-open").renderer.enabled);
-		output = Player.More("wait 70");
+		// Scene 3's five demo pages: the Observer starts each, and the rover hears every beep.
+		output = "";
+		AudioSource pager = Player.Get<AudioSource>("KopyKat_v5");
+		for (int frame = 0; frame < 3500; frame++) {
+			output += Player.More("frames 1");
+			Assert.False(pager.isPlaying && pager.mute);
+		}
+		Assert.Equal(5, Player.Count(output, "initialize new paging sequence"));
 		Assert.Equal(15, Player.Count(output, "play pager beep on KopyKat_v5"));
 		Assert.StartsWith("From you to player 2:\nA good way", Console().dialog);
 

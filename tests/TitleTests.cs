@@ -24,6 +24,7 @@ public class TitleTests {
 	public void InstructionsPagesTheBoardSwitchesTheControllerAndExitsToTheTitle() {
 		Player.Start("frames 1\nclick Instructions\nframes 1");
 		Assert.Equal(1f, Camera().w, 3);
+		Assert.Equal("instructions page 1", Player.Texture("ConsoleInstructionsView"));
 		Player.More("click Next");
 		Assert.Equal("instructions page 2", Player.Texture("ConsoleInstructionsView"));
 		Player.More("click Prev");
