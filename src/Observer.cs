@@ -136,6 +136,9 @@ public class Observer : MonoBehaviour {
 
                 pagesSent = 0;
                 pagetimer = 0.0f;
+                // not 0, so the sequence is set up once even while the console doesn't redraw
+                // its LEDs, and not a page, so it turns no LED off.
+                pageStatePrev = -1;
 
             }
 

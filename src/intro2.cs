@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 using XInputDotNetPure; // Required in C#
 
@@ -64,92 +65,105 @@ public class intro2 : MonoBehaviour {
 			if(currTime > 38.5 && currTime < 40 && hasUp == false)
 			{
 				Debug.Log ("Start forward pulse!");
-				//timer for the pulse
-				for(int i = 0; i < 1; ++i)
-				{
-					GamePad.SetVibration (playerIndex, 0.0f, 1.0f);
-					System.Threading.Thread.Sleep(300);
-					GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
-					System.Threading.Thread.Sleep(300);
-				}
-
-
+				StartCoroutine(ForwardPulse());
 				hasUp = true;
 			}
 			//from 41 seconds to 42 seconds, trigger a pulse of the motors backwards
 			else if (currTime > 41 && currTime < 42 && hasDown == false)
 			{
 				Debug.Log ("Start backward pulse!");
-				//timer for the pulse
-				for(int i = 0;i < 2; ++i)
-				{
-					switch(i)
-					{
-					case 0:
-						GamePad.SetVibration (playerIndex, 0.0f, 1.0f);
-						System.Threading.Thread.Sleep(300);
-						break;
-					case 1:
-						GamePad.SetVibration (playerIndex, 1.0f, 0.0f);
-						System.Threading.Thread.Sleep(300);
-						break;
-
-					}
-				}
-				System.Threading.Thread.Sleep(300);
-				GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
-
-
+				StartCoroutine(BackwardPulse());
 				hasDown = true;
 			}
 			//from 43 to 44 seconds, trigger left
 			else if(currTime >= 43 && currTime < 44 && hasLeft == false)
 			{
 				Debug.Log ("Start left pulse!");
-				//timer for the pulse
-				for(int i = 0;i < 3; ++i)
-				{
-					GamePad.SetVibration (playerIndex, 0.0f, 1.0f);
-					System.Threading.Thread.Sleep(250);
-					GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
-					System.Threading.Thread.Sleep(250);
-				}
-				System.Threading.Thread.Sleep(250);
-				GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
-
-
+				StartCoroutine(LeftPulse());
 				hasLeft = true;
 			}
 			else if(currTime > 44.5 && currTime < 45.5 && hasRight == false)
 			{
 				Debug.Log ("Start right pulse!");
-				//timer for the pulse
-				for(int i = 0;i < 2; ++i)
-				{
-					GamePad.SetVibration (playerIndex, 1.0f, 0.0f);
-					System.Threading.Thread.Sleep(250);
-					GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
-					System.Threading.Thread.Sleep(250);
-				}
-				System.Threading.Thread.Sleep(250);
-				GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
-
-
+				StartCoroutine(RightPulse());
 				hasRight = true;
 			}
 			else if(currTime > 47 && currTime < 48 && hasStop == false)
 			{
 				Debug.Log ("Start stop pulse!");
-				//timer for the pulse
-
-				GamePad.SetVibration (playerIndex, 0.0f, 1.0f);
-				System.Threading.Thread.Sleep(1000);
-				GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
-
-
+				StartCoroutine(StopPulse());
 				hasStop = true;
 			}
 		}
 
     }
+
+	//timer for the forward pulse
+	IEnumerator ForwardPulse()
+	{
+		for(int i = 0; i < 1; ++i)
+		{
+			GamePad.SetVibration (playerIndex, 0.0f, 1.0f);
+			yield return new WaitForSeconds(0.3f);
+			GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
+			yield return new WaitForSeconds(0.3f);
+		}
+	}
+
+	//timer for the backward pulse
+	IEnumerator BackwardPulse()
+	{
+		for(int i = 0;i < 2; ++i)
+		{
+			switch(i)
+			{
+			case 0:
+				GamePad.SetVibration (playerIndex, 0.0f, 1.0f);
+				yield return new WaitForSeconds(0.3f);
+				break;
+			case 1:
+				GamePad.SetVibration (playerIndex, 1.0f, 0.0f);
+				yield return new WaitForSeconds(0.3f);
+				break;
+			}
+		}
+		yield return new WaitForSeconds(0.3f);
+		GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
+	}
+
+	//timer for the left pulse
+	IEnumerator LeftPulse()
+	{
+		for(int i = 0;i < 3; ++i)
+		{
+			GamePad.SetVibration (playerIndex, 0.0f, 1.0f);
+			yield return new WaitForSeconds(0.25f);
+			GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
+			yield return new WaitForSeconds(0.25f);
+		}
+		yield return new WaitForSeconds(0.25f);
+		GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
+	}
+
+	//timer for the right pulse
+	IEnumerator RightPulse()
+	{
+		for(int i = 0;i < 2; ++i)
+		{
+			GamePad.SetVibration (playerIndex, 1.0f, 0.0f);
+			yield return new WaitForSeconds(0.25f);
+			GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
+			yield return new WaitForSeconds(0.25f);
+		}
+		yield return new WaitForSeconds(0.25f);
+		GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
+	}
+
+	//timer for the stop pulse
+	IEnumerator StopPulse()
+	{
+		GamePad.SetVibration (playerIndex, 0.0f, 1.0f);
+		yield return new WaitForSeconds(1.0f);
+		GamePad.SetVibration (playerIndex, 0.0f, 0.0f);
+	}
 }

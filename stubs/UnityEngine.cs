@@ -81,6 +81,8 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Behaviour {
 		public static void print(object message) { Engine.Print(message); }
+
+		public void StartCoroutine(IEnumerator routine) { Engine.Step(routine, GetType().Name); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
@@ -440,7 +442,7 @@ namespace UnityEngine {
 			}
 		}
 
-		static void Step(IEnumerator routine, string where) {
+		internal static void Step(IEnumerator routine, string where) {
 			try {
 				if (!routine.MoveNext()) return;
 			} catch (Exception e) {

@@ -55,6 +55,10 @@ public class ConsoleTests {
 		Assert.False(Console().gamePaused);
 		Assert.False(audio.isPlaying);
 		Assert.Equal(0, Viewer().activateInstructions);
+		// Paused with P, clip 3's first demo page is sent once and the clip goes on.
+		output = Player.More("key p\nkey backspace\nkey backspace\nkey backspace\nwait 6.5");
+		Assert.Equal(1, Player.Count(output, "initialize new paging sequence"));
+		Assert.True(audio.isPlaying);
 	}
 
 	[Fact]

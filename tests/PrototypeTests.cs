@@ -1,4 +1,5 @@
 using UnityEngine;
+using XInputDotNetPure;
 using Xunit;
 
 public class PrototypeTests {
@@ -32,7 +33,10 @@ public class PrototypeTests {
 		Assert.Contains("play intro narration on Intro\n", output);
 		Assert.Contains("play intro narration on Intro2\n", output);
 		Assert.DoesNotContain("pulse", output);
-		output = Player.More("wait 10");
+		// The frames go on while a pulse rumbles.
+		output = Player.More("wait 0.6");
+		Assert.Equal(1f, GamePad.RightMotor);
+		output += Player.More("wait 9.4");
 		string[] pulses = { "forward", "backward", "left", "right", "stop" };
 		int at = 0;
 		foreach (string pulse in pulses) {
