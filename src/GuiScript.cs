@@ -119,7 +119,7 @@ public class GuiScript : MonoBehaviour {
 		observerScript = observer.GetComponent<Observer>();
 		secCamDetails = GameObject.Find("SecurityCameraDetails");
 		secCamDetailsText = secCamDetails.GetComponent<GUIText>();
-		secCamDetailsText.guiText.text = _curCamera.gameObject.name.ToString();
+		secCamDetailsText.text = _curCamera.name;
 	}
 	
 	void Update() {
@@ -202,7 +202,7 @@ public class GuiScript : MonoBehaviour {
 			lens.renderer.material.mainTexture = LEDon;
 			lens.renderer.material.shader = Shader.Find("Sprites/Default");
 			
-			secCamDetailsText.guiText.text = _curCamera.gameObject.name.ToString();
+			secCamDetailsText.text = _curCamera.name;
 		}
 		
 		GUI.Label(new Rect(Screen.width*.45f, Screen.height*.67f, 200, 25), "NIGHTVISION MODE");

@@ -65,7 +65,6 @@ namespace UnityEngine {
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
-		public GUIText guiText { get { return GetComponent<GUIText>(); } }
 
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
