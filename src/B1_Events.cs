@@ -33,13 +33,12 @@ public class B1_Events : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		bool invertBool = true;
 		mapIconTimer += Time.deltaTime;
 		// XOR with true flips the renderer. The timer is reset to zero rather than reduced by the
 		// overshoot, so each visible or hidden phase lasts a little over 0.5 s.
 		if (mapIconTimer > mapIconTime) {
 			mapIconTimer = 0f;
-			mapIcon.renderer.enabled ^= invertBool;
+			mapIcon.renderer.enabled ^= true;
 		}
 	}
 }

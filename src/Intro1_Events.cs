@@ -103,8 +103,6 @@ public class Intro1_Events : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		bool invertBool = true;
-
 		// For Dev
 		if (Input.GetKeyDown ("n")) {
 			eventAudio.Stop();
@@ -353,7 +351,7 @@ public class Intro1_Events : MonoBehaviour {
 			mapIconTimer += Time.deltaTime;
 			if (mapIconTimer > mapIconTime) {
 				mapIconTimer = 0f;
-				mapIcon.renderer.enabled ^= invertBool;
+				mapIcon.renderer.enabled ^= true;
 			}
 		}
 		

@@ -53,11 +53,10 @@ public class PlayerSphere : MonoBehaviour {
 	/// in step. With false, all of them are switched off.
 	/// </summary>
 	void ToggleRenderers(bool state) {
-		bool invertBool = true;
 		foreach(Renderer childRenderer in childRenderers)
 		{
 			if (state) {
-				childRenderer.enabled ^= invertBool;
+				childRenderer.enabled ^= true;
 			}
 			else {
 				childRenderer.enabled = false;

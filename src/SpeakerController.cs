@@ -63,12 +63,10 @@ public class SpeakerController : MonoBehaviour {
 
     private void OnMouseDown()
     {
-        bool toggle = true;
-
         if (consoleScript.gamePaused == false)
         {
             Debug.Log(speakerName);
-            speaker.mute ^= toggle;
+            speaker.mute ^= true;
             speakerState = speaker.mute;
 
             UpdateSpeaker();
