@@ -12,8 +12,7 @@ public class CubeFaceCat : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		bumpScript = GetComponent<BumpObject>();
-		AudioSource [] catMeow = GetComponents<AudioSource>();
-		this.catMeow = catMeow[0];
+		catMeow = GetComponents<AudioSource>()[0];
 	}
 	
 	// Update is called once per frame

@@ -15,8 +15,7 @@ public class Exit : MonoBehaviour {
 		roverScript = player.GetComponent<Rover>();
 		consoleGUI = GameObject.Find("GUITest");
 		consoleScript = consoleGUI.GetComponent<GuiScript>();
-		AudioSource[] sounds = GetComponents<AudioSource>();
-		this.goingUpStairs = sounds[0];
+		goingUpStairs = GetComponents<AudioSource>()[0];
 	}
 	
 	// Update is called once per frame

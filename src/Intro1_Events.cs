@@ -66,9 +66,8 @@ public class Intro1_Events : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Audio initializations
-		AudioSource [] eventAudio = GetComponents<AudioSource>();
 		// Only the first AudioSource is used; every narration clip is swapped into it.
-		this.eventAudio = eventAudio[0];
+		eventAudio = GetComponents<AudioSource>()[0];
 		
 		// Console GUI initializations
 		consoleGUI = GameObject.Find("GUITest");

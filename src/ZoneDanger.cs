@@ -12,9 +12,7 @@ public class ZoneDanger : MonoBehaviour {
         player = GameObject.Find("KopyKat_v5");
         roverScript = player.GetComponent<Rover>();
 
-        AudioSource[] playerAudio = GetComponents<AudioSource>();
-
-        breakingFloor = playerAudio[0];
+        breakingFloor = GetComponents<AudioSource>()[0];
 
     }
 

@@ -14,8 +14,7 @@ public class ZoneDeath : MonoBehaviour {
         player = GameObject.Find("KopyKat_v5");
         DEATHscript = player.GetComponent<DEATH>();
 
-        AudioSource[] playerAudio = GetComponents<AudioSource>();
-        breakingFloor = playerAudio[0];
+        breakingFloor = GetComponents<AudioSource>()[0];
 
     }
 
