@@ -16,9 +16,9 @@ public class ZoneWarning : MonoBehaviour {
         roverScript = player.GetComponent<Rover>();
         DEATHscript = player.GetComponent<DEATH>();
 
-        AudioSource[] playerAudio = GetComponents<AudioSource>();
-        loudCreak = playerAudio[0];
-        breathing = playerAudio[1];
+        AudioSource[] sounds = GetComponents<AudioSource>();
+        loudCreak = sounds[0];
+        breathing = sounds[1];
 
     }
 
