@@ -46,9 +46,9 @@ public class BumpObject : MonoBehaviour {
 		// the wall counts as movement.
 		stationary = (player.transform.position.x == roverPosition.x)
 						&& (player.transform.position.z == roverPosition.z);
-		attempting = (stationary && roverScript.curSpeed != 0) ? true : false;
+		attempting = stationary && roverScript.curSpeed != 0;
 		if (attempting) {
-			bump = (bumpTimer > bumpWait) ? true : false;
+			bump = bumpTimer > bumpWait;
 			if (bump) {
 				if (!playerAudio[1].isPlaying) {
 					playerAudio[1].Play();
