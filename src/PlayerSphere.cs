@@ -20,7 +20,7 @@ public class PlayerSphere : MonoBehaviour {
 		player = GameObject.Find("KopyKat_v5");
 		DEATHscript = player.GetComponent<DEATH>();
 		sphere = GetComponent<Transform>();
-		spherePosition = sphere.transform.position;
+		spherePosition = sphere.position;
 		childRenderers = GetComponentsInChildren<Renderer>();
 		ToggleRenderers(false);
 		mapIconTimer = 0f;
