@@ -7,7 +7,7 @@ public class Rover : MonoBehaviour {
     {
         xinputScript = GetComponent<XInputTest>();
         DEATHscript = GetComponent<DEATH>();
-        isWalking = GetComponent<Animator>();
+        animator = GetComponent<Animator>();
         controller = GetComponent<CharacterController>();
         consoleGUI = GameObject.Find("GUITest");
         consoleScript = consoleGUI.GetComponent<GuiScript>();
@@ -26,17 +26,17 @@ public class Rover : MonoBehaviour {
             Vector3 moveDirection = transform.TransformDirection(Vector3.forward);
             controller.SimpleMove(moveDirection * speed);
 
-            isWalking.SetBool("isWalking", true);
+            animator.SetBool("isWalking", true);
         }
         //if dying translate the player downward
         else if(DEATHscript.death > 0)
         {
             transform.Translate(0, -1, 0);
-            isWalking.SetBool("isWalking", false);
+            animator.SetBool("isWalking", false);
         }
         else if (consoleScript.gamePaused)
         {
-            isWalking.SetBool("isWalking", false); 
+            animator.SetBool("isWalking", false); 
         }
         else
         {   
@@ -52,11 +52,11 @@ public class Rover : MonoBehaviour {
                     Vector3 moveDirection = transform.TransformDirection(Vector3.forward);
                     controller.SimpleMove(moveDirection * curSpeed);
 
-                    isWalking.SetBool("isWalking", true);
+                    animator.SetBool("isWalking", true);
                 }
                 else
                 {
-                    isWalking.SetBool("isWalking", false); 
+                    animator.SetBool("isWalking", false); 
                 }
             }
             else {
@@ -82,7 +82,7 @@ public class Rover : MonoBehaviour {
                     Vector3 moveDirection = transform.TransformDirection(Vector3.forward);
                     controller.SimpleMove(moveDirection * curSpeed);
 
-                    isWalking.SetBool("isWalking", true);
+                    animator.SetBool("isWalking", true);
                 }
                 else if (Input.GetKey("s"))
                 {
@@ -105,12 +105,12 @@ public class Rover : MonoBehaviour {
                     Vector3 moveDirection = transform.TransformDirection(Vector3.back);
                     controller.SimpleMove(moveDirection * curSpeed);
 
-                    isWalking.SetBool("isWalking", true);
+                    animator.SetBool("isWalking", true);
                 }
                 else
                 {
                     curSpeed = 0;
-                    isWalking.SetBool("isWalking", false); 
+                    animator.SetBool("isWalking", false); 
                 }
                 //Listens for turning input controls
                 turnRight = (!Input.GetKey("a") && Input.GetKeyDown("d"));
@@ -221,7 +221,7 @@ public class Rover : MonoBehaviour {
 	}
     private DEATH DEATHscript;
     private XInputTest xinputScript;
-    private Animator isWalking;
+    private Animator animator;
     private CharacterController controller;
     private GameObject consoleGUI;
     private GuiScript consoleScript;
